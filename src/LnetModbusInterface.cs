@@ -624,9 +624,9 @@ namespace Network_Setup
 
         int ReadInt32(int offset)  // HI-word LO-word, HI-byte LO-byte
         {
-            // The response is big-endian. Bytes are swapped within each word, and the word order
-            // is kept, so the little-endian ToInt32 reads the high word as the upper half.
-            byte[] int4 = new byte[4] { mbc.Response[offset + 1], mbc.Response[offset + 0], mbc.Response[offset + 3], mbc.Response[offset + 2] };
+            // The response is big-endian with the high word first, so all four bytes are reversed
+            // for the little-endian ToInt32.
+            byte[] int4 = new byte[4] { mbc.Response[offset + 3], mbc.Response[offset + 2], mbc.Response[offset + 1], mbc.Response[offset + 0] };
             return (BitConverter.ToInt32(int4, 0));
         }
 
@@ -641,7 +641,7 @@ namespace Network_Setup
 
         float ReadFp32(int offset)
         {
-            byte[] fp4 = new byte[4] { mbc.Response[offset + 1], mbc.Response[offset + 0], mbc.Response[offset + 3], mbc.Response[offset + 2] };
+            byte[] fp4 = new byte[4] { mbc.Response[offset + 3], mbc.Response[offset + 2], mbc.Response[offset + 1], mbc.Response[offset + 0] };
             return (BitConverter.ToSingle(fp4, 0));
         }
 
