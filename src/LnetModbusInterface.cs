@@ -595,6 +595,9 @@ namespace Network_Setup
         public void UpdateMacAddress(string macAddress)
         {
             string[] subStrings = macAddress.Split(new char[] { ':', '-' });
+            // Twelve hex digits without separators are taken as six pairs.
+            if (subStrings.Length == 1 && macAddress.Length == 12)
+                subStrings = Enumerable.Range(0, 6).Select(i => macAddress.Substring(2 * i, 2)).ToArray();
             System.Collections.Generic.List<UInt16> value = new System.Collections.Generic.List<UInt16>();
 
             foreach (string substr in subStrings)

@@ -125,6 +125,20 @@ namespace Network_Setup.Tests
         }
 
         [Fact]
+        public void MacAddressWithoutSeparatorsIsApplied()
+        {
+            using (new SimulatedBoard("81", "0"))
+            {
+                LnetModbusInterface board = SimulatedBoard.Connect();
+
+                board.UpdateMacAddress("0A1B2C3D4E5F");
+                board.AcquireMACAddress();
+
+                Assert.Equal("0A:1B:2C:3D:4E:5F", board.MacAddressTxt);
+            }
+        }
+
+        [Fact]
         public void InstrumentSetupModesAreAccepted()
         {
             using (new SimulatedBoard("85", "2"))
