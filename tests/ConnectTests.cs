@@ -67,6 +67,27 @@ namespace Network_Setup.Tests
         }
 
         [Fact]
+        public void ConnectSkipsAPortAnsweringAnUnknownBoardId()
+        {
+            using (new SimulatedBoard("97", "0"))
+            {
+                Assert.False(new LnetModbusInterface().SerialConnect());
+            }
+        }
+
+        [Fact]
+        public void Rs485BoardWithoutSlavesIsASlaveWithItsAddress()
+        {
+            using (new SimulatedBoard("87", "0"))
+            {
+                LnetModbusInterface board = SimulatedBoard.Connect();
+
+                Assert.Equal("Slave", board.Rs485StatusTxt);
+                Assert.Equal(1, board.Rs485Address);
+            }
+        }
+
+        [Fact]
         public void RefreshShowsTheMovedMeasure()
         {
             using (new SimulatedBoard("85", "1"))
