@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Network_Setup;
 
 namespace Board
 {
@@ -129,21 +130,20 @@ namespace Board
         {
             if (request[0] != 1) return null;
             byte function = request[1];
-            if (!CheckCrc(request)) return Reply(1, 0x08, function);
+            if (!CRC.CheckCRC(request)) return Reply(1, 0x08, function);
 
             int start = (request[2] << 8 | request[3]) + 1;
             int value = request[4] << 8 | request[5];
+            if (function != 0x05 && function != 0x06 && start + value > inputs.Length) return Reply(1, (byte)(function | 0x80), 2);
 
             switch (function)
             {
                 case 0x01:
                 case 0x02:
-                    if (start + value > inputs.Length) return Reply(1, (byte)(function + 0x80), 2);
                     if (function == 0x02) PollDetect(start, value);
                     return Reply(new byte[] { 1, function }.Concat(PackBits(function == 0x01 ? coils : inputs, start, value)).ToArray());
                 case 0x03:
                 case 0x04:
-                    if (start + value > inputRegisters.Length) return Reply(1, (byte)(function + 0x80), 2);
                     if (function == 0x03 && start <= 7000 + 12 * slaves && start + value > 7000) StepReadings();
                     ushort[] registers = function == 0x03 ? holdingRegisters : inputRegisters;
                     List<byte> data = new List<byte> { 1, function, (byte)(value * 2) };
@@ -289,30 +289,8 @@ namespace Board
         private static List<byte> Reply(params byte[] bytes)
         {
             List<byte> reply = new List<byte>(bytes);
-            ushort crc = Crc(reply, reply.Count);
-            reply.Add((byte)crc);
-            reply.Add((byte)(crc >> 8));
+            CRC.AppendCRC(reply);
             return reply;
-        }
-
-        private static bool CheckCrc(List<byte> frame)
-        {
-            ushort crc = Crc(frame, frame.Count - 2);
-            return frame[frame.Count - 2] == (byte)crc && frame[frame.Count - 1] == (byte)(crc >> 8);
-        }
-
-        private static ushort Crc(List<byte> data, int count)
-        {
-            ushort crc = 0xFFFF;
-            for (int i = 0; i < count; i++)
-            {
-                crc ^= data[i];
-                for (int bit = 0; bit < 8; bit++)
-                {
-                    crc = (ushort)((crc & 1) != 0 ? (crc >> 1) ^ 0xA001 : crc >> 1);
-                }
-            }
-            return crc;
         }
     }
 }
