@@ -63,6 +63,8 @@ namespace Network_Setup.Tests
         [Fact]
         public void ConnectWithoutBoardFindsNothing()
         {
+            SimulatedBoard.Stop();
+
             Assert.False(new LnetModbusInterface().SerialConnect());
         }
 

@@ -23,6 +23,14 @@ namespace Network_Setup.Tests
 
         public void Dispose()
         {
+            Stop();
+        }
+
+        /// <summary>
+        /// Stops any board still running and removes a link to /dev/ttyUSB0 left behind.
+        /// </summary>
+        public static void Stop()
+        {
             Run("stop");
         }
 
