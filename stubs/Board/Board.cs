@@ -201,7 +201,7 @@ namespace Board
                 case 542: break;   // instrument setup mode: the board hands its port to the instrument
                 case 539: inputs[7] = false; break;
                 case 540: inputs[7] = true; break;
-                case 543: for (int i = 0; i < 4; i++) inputRegisters[246 + i] = networkAddress[i]; break;
+                case 543: ShowAddress(true); break;
                 case 544: inputRegisters[242] = holdingRegisters[215]; break;
                 case 545: break;   // the static IP in 267..270 is kept as the board's own
                 case 546: for (int i = 0; i < 6; i++) inputRegisters[233 + i] = (byte)holdingRegisters[261 + i]; break;
@@ -215,7 +215,13 @@ namespace Board
         {
             bool joined = (holdingRegisters[220] >> 8) != 0 && networkAddress.Any(b => b != 0);
             inputRegisters[245] = (ushort)(joined ? 123 : 0);
-            for (int i = 0; i < 4; i++) inputRegisters[246 + i] = joined ? networkAddress[i] : (ushort)0;
+            ShowAddress(joined);
+        }
+
+        // Input registers 246..249 hold the address the network gave the board, or zeros.
+        private void ShowAddress(bool connected)
+        {
+            for (int i = 0; i < 4; i++) inputRegisters[246 + i] = connected ? networkAddress[i] : (ushort)0;
         }
 
         private void StartDetect(int which)
