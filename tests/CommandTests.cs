@@ -42,27 +42,17 @@ namespace Network_Setup.Tests
             }
         }
 
-        [Fact]
-        public void DetectFindsMainAndSlaves()
+        [Theory]
+        [InlineData("ok", true)]
+        [InlineData("fail", false)]
+        public void DetectReportsWhetherMainAndSlavesAnswer(string detect, bool found)
         {
-            using (new SimulatedBoard("87", "2", "ok"))
+            using (new SimulatedBoard("87", "2", detect))
             {
                 LnetModbusInterface board = SimulatedBoard.Connect();
 
-                Assert.True(board.DetectHost());
-                Assert.True(board.DetectSlaves());
-            }
-        }
-
-        [Fact]
-        public void DetectFailsWhenNothingAnswers()
-        {
-            using (new SimulatedBoard("87", "2", "fail"))
-            {
-                LnetModbusInterface board = SimulatedBoard.Connect();
-
-                Assert.False(board.DetectHost());
-                Assert.False(board.DetectSlaves());
+                Assert.Equal(found, board.DetectHost());
+                Assert.Equal(found, board.DetectSlaves());
             }
         }
 
@@ -110,28 +100,16 @@ namespace Network_Setup.Tests
             }
         }
 
-        [Fact]
-        public void MacAddressIsAppliedByTheBoard()
+        [Theory]
+        [InlineData("0a-1b-2c-3d-4e-5f")]
+        [InlineData("0A1B2C3D4E5F")]
+        public void MacAddressIsAppliedByTheBoard(string typed)
         {
             using (new SimulatedBoard("81", "0"))
             {
                 LnetModbusInterface board = SimulatedBoard.Connect();
 
-                board.UpdateMacAddress("0a-1b-2c-3d-4e-5f");
-                board.AcquireMACAddress();
-
-                Assert.Equal("0A:1B:2C:3D:4E:5F", board.MacAddressTxt);
-            }
-        }
-
-        [Fact]
-        public void MacAddressWithoutSeparatorsIsApplied()
-        {
-            using (new SimulatedBoard("81", "0"))
-            {
-                LnetModbusInterface board = SimulatedBoard.Connect();
-
-                board.UpdateMacAddress("0A1B2C3D4E5F");
+                board.UpdateMacAddress(typed);
                 board.AcquireMACAddress();
 
                 Assert.Equal("0A:1B:2C:3D:4E:5F", board.MacAddressTxt);
