@@ -69,8 +69,7 @@ namespace Network_Setup
             Request.Add((byte)(mbQtyData & 0xFF));
 
             // FC15 appends a byte count and packed coil bytes, and FC16 appends a byte count and
-            // big-endian words. Note that FC0F sets the quantity to the byte count, not the coil
-            // count.
+            // big-endian words. For FC15 the quantity is the coil count, set by FC0F.
             if (mbFunctionCode == 15)
             {
                 Request.Add((byte)(mbDataBytes.Count));
@@ -397,7 +396,7 @@ namespace Network_Setup
             FC06(address, register, data);
         }
 
-        public void FC0F(byte address, UInt16 startCoil, List<byte> data)
+        public void FC0F(byte address, UInt16 startCoil, List<byte> data, int? coilCount = null)
         {
             if (data.Count > 0x00F6)
                 throw new ArgumentOutOfRangeException("Maximum 1968 coils can be written at one time");
@@ -405,7 +404,8 @@ namespace Network_Setup
             mbFunctionCode = 0x0F;
             mbAddress = address;
             mbStart = startCoil;
-            mbQtyData = (UInt16)data.Count;
+            // Without a coil count every bit of the given bytes is a coil.
+            mbQtyData = (UInt16)(coilCount ?? data.Count * 8);
             mbDataBytes = data;
             mbResponseLen = 6;
 
@@ -428,7 +428,7 @@ namespace Network_Setup
 
             data.CopyTo(d, 0);
 
-            FC0F(address, startCoil, new List<byte>(d));
+            FC0F(address, startCoil, new List<byte>(d), data.Count);
         }
 
         public void FC10(byte address, UInt16 startReg, List<UInt16> data)

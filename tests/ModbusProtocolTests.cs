@@ -72,6 +72,25 @@ namespace Network_Setup.Tests
             Assert.True(bits[0] && !bits[1] && bits[2] && bits[9]);
         }
 
+        [Fact]
+        public void WriteCoilsWritesEveryCoilOfTheBitArrayOnTheBoard()
+        {
+            using (new SimulatedBoard("85", "0"))
+            {
+                ModbusSerialComm mbc = new ModbusSerialComm();
+                Assert.True(mbc.DiscoverPorts() && mbc.ScanPorts());
+
+                mbc.WriteCoils(1, 100, new System.Collections.BitArray(10, true));
+                System.Collections.BitArray bits = mbc.ReadCoils(1, 100, 16);
+                mbc.ClosePort();
+
+                for (int i = 0; i < 16; i++)
+                {
+                    Assert.Equal(i < 10, bits[i]);
+                }
+            }
+        }
+
         [Theory]
         [InlineData(new byte[] { 1, 0x08, 0, 0 }, ModbusProtocol.TransactionResult.E_CRC_ERROR, "Error 1")]
         [InlineData(new byte[] { 1, 0x84, 3, 0, 0 }, ModbusProtocol.TransactionResult.E_DEVICE_ERROR, "03 - Illegal Data Value")]

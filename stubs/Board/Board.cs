@@ -161,7 +161,7 @@ namespace Board
                     holdingRegisters[start] = (ushort)value;
                     return Reply(request.Take(6).ToArray());
                 case 0x0F:
-                    if (request[6] < (value + 7) / 8) return Reply(1, 0x8F, 3);
+                    if (request[6] != (value + 7) / 8) return Reply(1, 0x8F, 3);
                     for (int i = 0; i < value; i++)
                     {
                         if (!WriteCoil(start + i, (request[7 + i / 8] >> (i % 8) & 1) != 0)) return Reply(1, 0x8F, 3);
