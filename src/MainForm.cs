@@ -28,7 +28,7 @@ namespace Network_Setup
 
         bool mainFormBusy = false;
         bool refreshBusy = false;
-        private readonly Regex macValidate = new Regex("^(?:[0-9a-fA-F]{2}:){5}[0-9a-fA-F]{2}|(?:[0-9a-fA-F]{2}-){5}[0-9a-fA-F]{2}|(?:[0-9a-fA-F]{2}){5}[0-9a-fA-F]{2}$", RegexOptions.Compiled);
+        private readonly Regex macValidate = new Regex("^(?:(?:[0-9a-fA-F]{2}:){5}[0-9a-fA-F]{2}|(?:[0-9a-fA-F]{2}-){5}[0-9a-fA-F]{2}|(?:[0-9a-fA-F]{2}){5}[0-9a-fA-F]{2})$", RegexOptions.Compiled);
         private readonly Regex ipValidate = new Regex(@"^((25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.){3}(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)$", RegexOptions.Compiled);
 
         public MainForm()

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Network_Setup.Tests
@@ -113,6 +114,26 @@ namespace Network_Setup.Tests
                 board.AcquireMACAddress();
 
                 Assert.Equal("0A:1B:2C:3D:4E:5F", board.MacAddressTxt);
+            }
+        }
+
+        [Fact]
+        public void UpdateMacIsEnabledOnlyForAWholeMac()
+        {
+            using (new SimulatedBoard("81", "0"))
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                ((Button)form.Controls.Find("ConnectToLNETxButton", true)[0]).PerformClick();
+                TextBox mac = (TextBox)form.Controls.Find("WiFiPassword", true)[0];
+                Button update = (Button)form.Controls.Find("UpdateMACButton", true)[0];
+
+                mac.Text = "0A:1B:2C:3D:4E:5F";
+                Assert.True(update.Enabled);
+                mac.Text = "0A:1B:2C:3D:4E:5F:77";
+                Assert.False(update.Enabled);
+                mac.Text = "x0A1B2C3D4E5F";
+                Assert.False(update.Enabled);
             }
         }
 
