@@ -96,6 +96,7 @@ namespace Network_Setup
             }
             catch (Exception E)    // application level exception handling (evolving)
             {
+                moduleFound = false;
                 ClearWaitMessage();
                 InitMainForm();
                 MessageBox.Show(Globals.usbCommErrorMsg + E.Message, Globals.usbCommErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -621,10 +622,14 @@ namespace Network_Setup
                 {
                     mbifc.AcquireAllProperties();
                     UpdateFormFieldsFromDevice();
+                    ClearWaitMessage();
                 }
-                catch (Exception) { }
-
-                ClearWaitMessage();
+                catch (Exception E)    // application level exception handling (evolving)
+                {
+                    ClearWaitMessage();
+                    InitMainForm();
+                    MessageBox.Show(Globals.usbCommErrorMsg + E.Message, Globals.usbCommErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
             mainFormBusy = false;
         }
@@ -650,10 +655,14 @@ namespace Network_Setup
                 {
                     mbifc.AcquireAllProperties();
                     UpdateFormFieldsFromDevice();
+                    ClearWaitMessage();
                 }
-                catch (Exception) { }
-
-                ClearWaitMessage();
+                catch (Exception E)    // application level exception handling (evolving)
+                {
+                    ClearWaitMessage();
+                    InitMainForm();
+                    MessageBox.Show(Globals.usbCommErrorMsg + E.Message, Globals.usbCommErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
             mainFormBusy = false;
         }
@@ -678,10 +687,14 @@ namespace Network_Setup
                 {
                     mbifc.AcquireAllProperties();
                     UpdateFormFieldsFromDevice();
+                    ClearWaitMessage();
                 }
-                catch (Exception) { }
-
-                ClearWaitMessage();
+                catch (Exception E)    // application level exception handling (evolving)
+                {
+                    ClearWaitMessage();
+                    InitMainForm();
+                    MessageBox.Show(Globals.usbCommErrorMsg + E.Message, Globals.usbCommErrorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
             mainFormBusy = false;
         }
