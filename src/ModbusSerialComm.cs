@@ -123,6 +123,7 @@ namespace Network_Setup
             }
 
             // no successful communication, we can barely detect the DUT
+            ClosePort();
             ThransactionShouldThrow = true;
             return false;
         }
