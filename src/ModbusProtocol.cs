@@ -143,7 +143,7 @@ namespace Network_Setup
             }
 
             // Look for Modbus exceptions
-            if ((apu.Count == 5) && (apu[1] == (byte)(mbFunctionCode + 0x80)))
+            if ((apu.Count == (HasCRC ? 5 : 3)) && (apu[1] == (byte)(mbFunctionCode + 0x80)))
             {
                 ValidationResult = "Error 2: Network board responded with a Modbus exception " + ExceptionText(apu[2]);
                 return TransactionResult.E_DEVICE_ERROR;
