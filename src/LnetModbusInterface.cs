@@ -434,10 +434,11 @@ namespace Network_Setup
 
             System.Collections.Generic.List<UInt16> credentials = new System.Collections.Generic.List<UInt16>();
             // The buffer is zero-filled. A string shorter than 32 chars therefore stays
-            // null-terminated, and a string of exactly 32 chars has no terminator. CopyTo throws
-            // on strings longer than 32 or on null.
+            // null-terminated, and a string of exactly 32 chars has no terminator. A string longer
+            // than 32 or null throws, so the SSID cannot spill into the password's registers.
             char[] buf = new char[64];
 
+            if (ssid.Length > 32) throw new ArgumentOutOfRangeException(nameof(ssid));
             ssid.CopyTo(0, buf, 0, ssid.Length);
             password.CopyTo(0, buf, 32, password.Length);
 
