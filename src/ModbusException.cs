@@ -3,7 +3,7 @@ using System;
 namespace Network_Setup
 {
     /// <summary>
-    /// Thrown on a transaction failure only while ThransactionShouldThrow is true. The message is
+    /// Thrown on a transaction failure only while TransactionShouldThrow is true. The message is
     /// the ValidationResult text.
     /// </summary>
     public class ModbusException : Exception

@@ -25,7 +25,7 @@ namespace Network_Setup
         protected List<byte> Request { get; set; } = new List<byte>();
         public List<byte> Response { get; protected set; } = new List<byte>();
         public TransactionResult Result { get; protected set; } = TransactionResult.E_OK;
-        public bool ThransactionShouldThrow { get; set; } = true;
+        public bool TransactionShouldThrow { get; set; } = true;
 
         public bool Success
         {
@@ -124,7 +124,7 @@ namespace Network_Setup
         {
             Result = ValidateResponseInternal(apu);
 
-            if (ThransactionShouldThrow)
+            if (TransactionShouldThrow)
             {
                 if (!Success)
                 {

@@ -27,7 +27,7 @@ namespace Network_Setup
         /// ModbusTransaction normally throws a ModbusException, however, the initial
         /// comm scan may try to communicate on a port that is NOT the comm port
         /// For this case we just want a bad Result - not a thrown exception.
-        /// This relies on the ThransactionShouldThrow flag
+        /// This relies on the TransactionShouldThrow flag
         /// </summary>
         protected override void ModbusTransaction()
         {
@@ -47,7 +47,7 @@ namespace Network_Setup
                 ValidationResult = "Error 0: Serial communication error";
                 Result = TransactionResult.E_COMM_ERROR;
 
-                if (ThransactionShouldThrow)
+                if (TransactionShouldThrow)
                 {
                     throw new ModbusException(ValidationResult);
                 }
@@ -90,7 +90,7 @@ namespace Network_Setup
             // Failures must come back as a bad Result while probing, because ports that are not
             // the board may stay silent or answer with rubbish. The flag is set back to true on
             // both exits.
-            ThransactionShouldThrow = false;
+            TransactionShouldThrow = false;
 
             // Try to communicate with all ports discovered by DiscoverPorts
             foreach (string port in AvailablePorts)
@@ -117,14 +117,14 @@ namespace Network_Setup
 
                 if (id >= 80 && id <= 96)
                 {
-                    ThransactionShouldThrow = true;
+                    TransactionShouldThrow = true;
                     return true;
                 }
             }
 
             // no successful communication, we can barely detect the DUT
             ClosePort();
-            ThransactionShouldThrow = true;
+            TransactionShouldThrow = true;
             return false;
         }
 

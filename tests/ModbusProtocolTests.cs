@@ -17,7 +17,7 @@ namespace Network_Setup.Tests
             public ReplyTransport()
             {
                 HasCRC = true;
-                ThransactionShouldThrow = false;
+                TransactionShouldThrow = false;
             }
 
             protected override void ModbusTransaction()
@@ -115,7 +115,7 @@ namespace Network_Setup.Tests
             Assert.Equal(85, t.ReadInputRegister(1, 242));
             Assert.True(t.Success);
 
-            t.ThransactionShouldThrow = true;
+            t.TransactionShouldThrow = true;
             t.Reply = new List<byte>();
             ModbusException e = Assert.Throws<ModbusException>(() => t.ReadInputRegister(1, 242));
             Assert.Equal("Error 3: Network board did not respond", e.Message);
