@@ -20,8 +20,8 @@ namespace Network_Setup
             System.Windows.Forms.Label label1;
             System.Windows.Forms.GroupBox groupBox2;
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
-            this.InstumentSetupSlavesButton = new System.Windows.Forms.Button();
-            this.InstumentSetupMainButton = new System.Windows.Forms.Button();
+            this.InstrumentSetupSlavesButton = new System.Windows.Forms.Button();
+            this.InstrumentSetupMainButton = new System.Windows.Forms.Button();
             this.DetectSlavesButton = new System.Windows.Forms.Button();
             this.DetectMainButton = new System.Windows.Forms.Button();
             this.DiscoverLabel = new System.Windows.Forms.Label();
@@ -65,8 +65,8 @@ namespace Network_Setup
             // 
             // groupBox1
             // 
-            groupBox1.Controls.Add(this.InstumentSetupSlavesButton);
-            groupBox1.Controls.Add(this.InstumentSetupMainButton);
+            groupBox1.Controls.Add(this.InstrumentSetupSlavesButton);
+            groupBox1.Controls.Add(this.InstrumentSetupMainButton);
             groupBox1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold);
             groupBox1.Location = new System.Drawing.Point(450, 375);
             groupBox1.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -77,27 +77,27 @@ namespace Network_Setup
             groupBox1.TabStop = false;
             groupBox1.Text = "Instrument Setup";
             // 
-            // InstumentSetupSlavesButton
+            // InstrumentSetupSlavesButton
             // 
-            this.InstumentSetupSlavesButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.InstumentSetupSlavesButton.Location = new System.Drawing.Point(177, 26);
-            this.InstumentSetupSlavesButton.Name = "InstumentSetupSlavesButton";
-            this.InstumentSetupSlavesButton.Size = new System.Drawing.Size(159, 37);
-            this.InstumentSetupSlavesButton.TabIndex = 96;
-            this.InstumentSetupSlavesButton.Text = "Slaves";
-            this.InstumentSetupSlavesButton.UseVisualStyleBackColor = true;
-            this.InstumentSetupSlavesButton.Click += new System.EventHandler(this.InstumentSetupSlavesButton_Click);
+            this.InstrumentSetupSlavesButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.InstrumentSetupSlavesButton.Location = new System.Drawing.Point(177, 26);
+            this.InstrumentSetupSlavesButton.Name = "InstrumentSetupSlavesButton";
+            this.InstrumentSetupSlavesButton.Size = new System.Drawing.Size(159, 37);
+            this.InstrumentSetupSlavesButton.TabIndex = 96;
+            this.InstrumentSetupSlavesButton.Text = "Slaves";
+            this.InstrumentSetupSlavesButton.UseVisualStyleBackColor = true;
+            this.InstrumentSetupSlavesButton.Click += new System.EventHandler(this.InstrumentSetupSlavesButton_Click);
             // 
-            // InstumentSetupMainButton
+            // InstrumentSetupMainButton
             // 
-            this.InstumentSetupMainButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.InstumentSetupMainButton.Location = new System.Drawing.Point(6, 26);
-            this.InstumentSetupMainButton.Name = "InstumentSetupMainButton";
-            this.InstumentSetupMainButton.Size = new System.Drawing.Size(159, 37);
-            this.InstumentSetupMainButton.TabIndex = 11;
-            this.InstumentSetupMainButton.Text = "Main";
-            this.InstumentSetupMainButton.UseVisualStyleBackColor = true;
-            this.InstumentSetupMainButton.Click += new System.EventHandler(this.InstumentSetupMainButton_Click);
+            this.InstrumentSetupMainButton.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.InstrumentSetupMainButton.Location = new System.Drawing.Point(6, 26);
+            this.InstrumentSetupMainButton.Name = "InstrumentSetupMainButton";
+            this.InstrumentSetupMainButton.Size = new System.Drawing.Size(159, 37);
+            this.InstrumentSetupMainButton.TabIndex = 11;
+            this.InstrumentSetupMainButton.Text = "Main";
+            this.InstrumentSetupMainButton.UseVisualStyleBackColor = true;
+            this.InstrumentSetupMainButton.Click += new System.EventHandler(this.InstrumentSetupMainButton_Click);
             // 
             // label1
             // 
@@ -515,12 +515,12 @@ namespace Network_Setup
         private System.Windows.Forms.Label NetworkSettingsLabel1;
         private System.Windows.Forms.Label NetworkSettingsPanelLabel;
         private System.Windows.Forms.TextBox WiFiPassword;
-        private System.Windows.Forms.Button InstumentSetupMainButton;
+        private System.Windows.Forms.Button InstrumentSetupMainButton;
         private System.Windows.Forms.Button ExitButton;
         private System.Windows.Forms.Label CopyrightLabel;
         private System.Windows.Forms.ToolTip CacheToolTip;
         private System.Windows.Forms.ToolTip WiFiToolTip;
-        private System.Windows.Forms.Button InstumentSetupSlavesButton;
+        private System.Windows.Forms.Button InstrumentSetupSlavesButton;
         private System.Windows.Forms.Button DetectSlavesButton;
         private System.Windows.Forms.ComboBox CacheMode;
         private System.Windows.Forms.ComboBox LnetType;

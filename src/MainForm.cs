@@ -165,7 +165,7 @@ namespace Network_Setup
             }
         }
 
-        private void InstumentSetupMainButton_Click(object sender, EventArgs e)
+        private void InstrumentSetupMainButton_Click(object sender, EventArgs e)
         {
             mainFormBusy = true;
             while (refreshBusy)
@@ -196,7 +196,7 @@ namespace Network_Setup
             mainFormBusy = false;
         }
 
-        private void InstumentSetupSlavesButton_Click(object sender, EventArgs e)
+        private void InstrumentSetupSlavesButton_Click(object sender, EventArgs e)
         {
             mainFormBusy = true;
             while (refreshBusy)
@@ -234,8 +234,8 @@ namespace Network_Setup
             PropertiesView.Enabled = false;
             WiFiPanel.Enabled = false;
             CachePanel.Enabled = false;
-            InstumentSetupMainButton.Enabled = false;
-            InstumentSetupSlavesButton.Enabled = false;
+            InstrumentSetupMainButton.Enabled = false;
+            InstrumentSetupSlavesButton.Enabled = false;
             DetectSlavesButton.Enabled = false;
             DetectMainButton.Enabled = false;
             UpdateLnetTypeButton.Enabled = false;
@@ -266,7 +266,7 @@ namespace Network_Setup
             propertiesTable.Rows.Clear();
 
             // prepopulate items in properties datatable
-            SetupPeropertiesTable();
+            SetupPropertiesTable();
 
             // properties of metrics datagridview
             PropertiesView.DataSource = propertiesTable;
@@ -311,7 +311,7 @@ namespace Network_Setup
             InstrumentDataView.Columns["Alarms"].HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
         }
 
-        private void SetupPeropertiesTable()
+        private void SetupPropertiesTable()
         {
             for (int i = 0; i < Globals.infoLabels.Length; i++)
             {
@@ -323,10 +323,10 @@ namespace Network_Setup
         }
 
         /// <summary>
-        /// This relies on the rows created by SetupPeropertiesTable being in the same order and
+        /// This relies on the rows created by SetupPropertiesTable being in the same order and
         /// count as infoLabels.
         /// </summary>
-        private void UpdatePeropertiesTable()
+        private void UpdatePropertiesTable()
         {
             for (int i = 0; i < Globals.infoLabels.Length; i++)
             {
@@ -396,7 +396,7 @@ namespace Network_Setup
             {
                 LnetType.SelectedIndex = mbifc.ModuleTypeId - 80;
             }
-            UpdatePeropertiesTable();
+            UpdatePropertiesTable();
             // Properties row 3 holds WiFi signal quality and row 4 the IP address. Both labels
             // turn red when there is no network connection. Row 3 is recoloured only in WiFi mode.
             if (mbifc.IPAddress == Globals.noNetworkConnection)
@@ -519,16 +519,16 @@ namespace Network_Setup
                 UpdateMACButton.Visible = false;
             }
             CachePanel.Enabled = true;
-            InstumentSetupMainButton.Enabled = true;
+            InstrumentSetupMainButton.Enabled = true;
             // The slave buttons are enabled only when the board has RS-485 enabled.
             if (mbifc.IsRs485Enabled)
             {
-                InstumentSetupSlavesButton.Enabled = true;
+                InstrumentSetupSlavesButton.Enabled = true;
                 DetectSlavesButton.Enabled = true;
             }
             else
             {
-                InstumentSetupSlavesButton.Enabled = false;
+                InstrumentSetupSlavesButton.Enabled = false;
                 DetectSlavesButton.Enabled = false;
             }
             DetectMainButton.Enabled = true;
@@ -592,7 +592,7 @@ namespace Network_Setup
                         PropertiesView.Rows[3].Cells[0].Style.ForeColor = Color.Black;
                     }
                 }
-                UpdatePeropertiesTable();
+                UpdatePropertiesTable();
                 UpdateReadings();
             }
             catch { }
