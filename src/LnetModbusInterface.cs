@@ -360,7 +360,7 @@ namespace Network_Setup
             // The count is the main instrument plus the slaves, so it is always at least 1. The
             // arrays are reallocated here on every call, which discards earlier readings.
             int num = NumberOfSlaves + 1;
-            int numberOfRegPerInstr = 8;
+            int numberOfBytesPerInstr = 8;
             mbc.FC04(1, 103, (ushort)(4 * num));   // Start instr #1 addr is 103, 4 registers x (num_slaves+1)
             DeviceAddresses = new UInt16[num];
             DeviceTypes = new string[num];
@@ -376,9 +376,9 @@ namespace Network_Setup
             for (int i = 0; i < num; i++)
             {
                 // Device address
-                DeviceAddresses[i] = mbc.Response[4 + (i * numberOfRegPerInstr)];
+                DeviceAddresses[i] = mbc.Response[4 + (i * numberOfBytesPerInstr)];
 
-                byte type = mbc.Response[6 + (i * numberOfRegPerInstr)];
+                byte type = mbc.Response[6 + (i * numberOfBytesPerInstr)];
                 if (type < Globals.instrumentTypeStrings.Length)
                 {
                     DeviceTypes[i] = Globals.instrumentTypeStrings[type];
@@ -389,7 +389,7 @@ namespace Network_Setup
                 }
 
                 // Decimal position is 1 higher than instrument display, 1 = 0, etc
-                byte val = mbc.Response[8 + (i * numberOfRegPerInstr)];
+                byte val = mbc.Response[8 + (i * numberOfBytesPerInstr)];
                 // A stored 0 leaves the entry at its default of 0. For example, a stored 3 means 2
                 // decimal places.
                 if (val > 0)
@@ -397,7 +397,7 @@ namespace Network_Setup
                     DeviceDecPoints[i] = (ushort)(val - 1);
                 }
 
-                byte sigCond = mbc.Response[10 + (i * numberOfRegPerInstr)];
+                byte sigCond = mbc.Response[10 + (i * numberOfBytesPerInstr)];
                 switch (sigCond)
                 {
                     case 1:
@@ -605,8 +605,8 @@ namespace Network_Setup
             {
                 // A non-hex part or a part above FF throws FormatException or OverflowException.
                 // Nothing is written unless exactly six parts parse.
-                byte address = byte.Parse(substr, System.Globalization.NumberStyles.HexNumber);
-                value.Add(address);
+                byte octet = byte.Parse(substr, System.Globalization.NumberStyles.HexNumber);
+                value.Add(octet);
             }
 
             if (value.Count == 6)

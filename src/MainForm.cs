@@ -609,7 +609,7 @@ namespace Network_Setup
             DisplayWaitMessage();
             // On failure the form is reset to its unconnected state, so the user must connect
             // again.
-            bool hostFound = (mbifc.DetectHost());
+            bool hostFound = mbifc.DetectHost();
             if (!hostFound)
             {
                 ClearWaitMessage();
@@ -642,8 +642,8 @@ namespace Network_Setup
                 Application.DoEvents();
             }
             DisplayWaitMessage();
-            bool hostFound = (mbifc.DetectSlaves());
-            if (!hostFound)
+            bool slavesFound = mbifc.DetectSlaves();
+            if (!slavesFound)
             {
                 ClearWaitMessage();
                 InitMainForm();

@@ -120,9 +120,9 @@ namespace Network_Setup
             return $"{code} - Unknown exception";
         }
 
-        protected void ValidateResponse(List<byte> apu)
+        protected void ValidateResponse(List<byte> adu)
         {
-            Result = ValidateResponseInternal(apu);
+            Result = ValidateResponseInternal(adu);
 
             if (TransactionShouldThrow)
             {
@@ -133,31 +133,31 @@ namespace Network_Setup
             }
         }
 
-        private TransactionResult ValidateResponseInternal(List<byte> apu)
+        private TransactionResult ValidateResponseInternal(List<byte> adu)
         {
             // Look for NDS exceptions
-            if ((apu.Count > 2) && (apu[1] == 0x08))
+            if ((adu.Count > 2) && (adu[1] == 0x08))
             {
                 ValidationResult = "Error 1: Network board responded with a CRC exception";
                 return TransactionResult.E_CRC_ERROR;
             }
 
             // Look for Modbus exceptions
-            if ((apu.Count == (HasCRC ? 5 : 3)) && (apu[1] == (byte)(mbFunctionCode + 0x80)))
+            if ((adu.Count == (HasCRC ? 5 : 3)) && (adu[1] == (byte)(mbFunctionCode + 0x80)))
             {
-                ValidationResult = "Error 2: Network board responded with a Modbus exception " + ExceptionText(apu[2]);
+                ValidationResult = "Error 2: Network board responded with a Modbus exception " + ExceptionText(adu[2]);
                 return TransactionResult.E_DEVICE_ERROR;
             }
 
             // Look for empty responses - no bytes
-            if (apu.Count == 0)
+            if (adu.Count == 0)
             {
                 ValidationResult = "Error 3: Network board did not respond";
                 return TransactionResult.E_EMPTY;
             }
 
             // Look for invalid lengths
-            if (apu.Count != mbResponseLen)
+            if (adu.Count != mbResponseLen)
             {
                 ValidationResult = "Error 4: Network board Response was of incorrect length";
                 return TransactionResult.E_INVLID_LENGTH;
@@ -166,7 +166,7 @@ namespace Network_Setup
             // Look for invalid CRCs
             if (HasCRC)
             {
-                if (!CRC.CheckCRC(apu))
+                if (!CRC.CheckCRC(adu))
                 {
                     ValidationResult = "Error 5: Network board responded with an incorrect CRC";
                     return TransactionResult.E_Response_CRC;

@@ -32,14 +32,14 @@ namespace Network_Setup
         protected override void ModbusTransaction()
         {
             BuildRequestRTU();
-            List<byte> APU = null;
+            List<byte> adu = null;
 
             try
             {
                 SendRequest(Request);
                 // if we are trying to comm with the wrong port then this may 
                 // never return a response
-                APU = ReceiveResponse();
+                adu = ReceiveResponse();
             }
             catch (Exception)
             {
@@ -56,13 +56,13 @@ namespace Network_Setup
 
             // ReceiveResponse never returns null, so validation always runs once a send has
             // succeeded. Response is replaced only when the reply is valid.
-            if (APU != null)
+            if (adu != null)
             {
-                ValidateResponse(APU);
+                ValidateResponse(adu);
 
                 if (Success)
                 {
-                    Response = APU;
+                    Response = adu;
                 }
             }
         }
