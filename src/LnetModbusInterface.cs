@@ -320,7 +320,7 @@ namespace Network_Setup
                 // Only a slave reports its own address. A master is shown with address 0.
                 if (Rs485StatusTxt == "Slave")
                 {
-                    Rs485Address = (UInt16)mbc.Response[4];
+                    Rs485Address = mbc.Response[4];
                 }
                 else
                 {
@@ -631,7 +631,7 @@ namespace Network_Setup
             // The response is big-endian with the high word first, so all four bytes are reversed
             // for the little-endian ToInt32.
             byte[] int4 = new byte[4] { mbc.Response[offset + 3], mbc.Response[offset + 2], mbc.Response[offset + 1], mbc.Response[offset + 0] };
-            return (BitConverter.ToInt32(int4, 0));
+            return BitConverter.ToInt32(int4, 0);
         }
 
         string ReadAndFormatInt32(int offset, int devIdx)
@@ -639,14 +639,13 @@ namespace Network_Setup
             int val = ReadInt32(offset);
             // The raw count is scaled by the decimal places. For example, 12345 with 2 places
             // gives "123.45".
-            string strVal = (val / Math.Pow(10, DeviceDecPoints[devIdx])).ToString("F" + DeviceDecPoints[devIdx].ToString());
-            return strVal;
+            return (val / Math.Pow(10, DeviceDecPoints[devIdx])).ToString("F" + DeviceDecPoints[devIdx].ToString());
         }
 
         float ReadFp32(int offset)
         {
             byte[] fp4 = new byte[4] { mbc.Response[offset + 3], mbc.Response[offset + 2], mbc.Response[offset + 1], mbc.Response[offset + 0] };
-            return (BitConverter.ToSingle(fp4, 0));
+            return BitConverter.ToSingle(fp4, 0);
         }
 
         string ReadAndFormatFp32(int offset, int devIdx)

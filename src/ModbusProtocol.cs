@@ -284,8 +284,7 @@ namespace Network_Setup
 
             for (int i = 0; i < regCount; i++)
             {
-                int x = (Response[3 + i * 2] << 8 | Response[4 + i * 2]);
-                ret.Add((UInt16)(x));
+                ret.Add((UInt16)(Response[3 + i * 2] << 8 | Response[4 + i * 2]));
             }
 
             return ret;
@@ -335,8 +334,7 @@ namespace Network_Setup
 
             for (int i = 0; i < regCount; i++)
             {
-                int x = (Response[3 + i * 2] << 8 | Response[4 + i * 2]);
-                ret.Add((UInt16)(x));
+                ret.Add((UInt16)(Response[3 + i * 2] << 8 | Response[4 + i * 2]));
             }
 
             return ret;

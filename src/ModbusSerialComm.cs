@@ -179,14 +179,12 @@ namespace Network_Setup
             // read as part of this reply.
             serialPort.DiscardInBuffer();
 
-            byte[] s = sendData.ToArray();
-            serialPort.Write(s, 0, sendData.Count);
+            serialPort.Write(sendData.ToArray(), 0, sendData.Count);
 
             Debug.Write("\nTx:  ");
             foreach (byte b in sendData)
             {
-                string x = string.Format("{0:X2} ", b);
-                Debug.Write(x);
+                Debug.Write(string.Format("{0:X2} ", b));
             }
             Debug.Write('\n');
             Debug.Flush();
@@ -228,8 +226,7 @@ namespace Network_Setup
             Debug.Write("Rx:  ");
             foreach (byte b in response)
             {
-                string x = string.Format("{0:X2} ", b);
-                Debug.Write(x);
+                Debug.Write(string.Format("{0:X2} ", b));
             }
             Debug.Write('\n');
             Debug.Flush();
